@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class Graphic : MonoBehaviour
+{
+
+    public void ChangeQuality(string Olaviayt)
+    {
+        // ManageGraphic compares this exact string, so button arguments must match its spellings.
+        PlayerPrefs.SetString("QualityGame",Olaviayt);
+    }
+
+
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class PosUI : MonoBehaviour
+{
+
+    public float PosUISet;
+
+    public void ActionSet(float NumberPosSet)
+    {
+        PosUISet += NumberPosSet;
+    }
+
+    void Update()
+    {
+        GetComponent<RectTransform>().anchoredPosition = new Vector2(PosUISet, -5.5f);
+
+        PosUISet = Mathf.Clamp(PosUISet, -6530, 0);
+    }
+
+}
