@@ -13,7 +13,7 @@ public class UpdateScore : MonoBehaviour {
 			//============Update Score============//
 			PlayerPrefs.SetFloat ("Score", PlayerPrefs.GetFloat ("Score") + NumberScore);
 			//=====================================//
-			SetScore.SendMessage ("SetScore", int.Parse (NumberScore + PlayerPrefs.GetFloat ("Score").ToString ()));
+			SetScore.SendMessage ("SetScore", int.Parse (PlayerPrefs.GetFloat ("Score").ToString ()));
 			SetScore.SendMessage ("SubmitLeaderBoardScore");
 			WWWForm FormUpdateScore = new WWWForm ();
 			FormUpdateScore.AddField ("UserName", PlayerPrefs.GetString ("Name"));
@@ -27,7 +27,7 @@ public class UpdateScore : MonoBehaviour {
 			//============Update Score============//
 			PlayerPrefs.SetFloat("Score",PlayerPrefs.GetFloat("Score")+NumberScore);
 			//=====================================//
-			SetScore.SendMessage ("SetScore", int.Parse (NumberScore + PlayerPrefs.GetFloat ("Score").ToString ()));
+			SetScore.SendMessage ("SetScore", int.Parse (PlayerPrefs.GetFloat ("Score").ToString ()));
 			SetScore.SendMessage ("SubmitLeaderBoardScore");
 			StartCoroutine (SetScoreManager (NumberScore));
 		}
