@@ -119,7 +119,7 @@ public static class Scenes
         l.Anim = l.Player.AddComponent<Animator>();
         var agent = l.Player.AddComponent<NavMeshAgent>();
         var rig = Spot("CameraRig", 1, 1.5f, -3);
-        l.Camera = Make<Camera>("MainCamera", rig.transform);
+        l.Camera = Spot("MainCamera", 1, 1.5f, -3, rig.transform).AddComponent<Camera>();
         l.Camera.tag = "MainCamera";
         l.Cam = l.Camera.gameObject.AddComponent<CameraManagers>();
         l.Cam.enabled = false;
@@ -188,7 +188,11 @@ public static class Scenes
         l.Timer.ShowEndGame = new GameObject("EndGame");
         l.Timer.ShowEndGame.SetActive(false);
         l.Timer.AnimPlay = new Animator[5];
-        for (int i = 0; i < 5; i++) l.Timer.AnimPlay[i] = Make<Animator>("Star" + i);
+        for (int i = 0; i < 5; i++)
+        {
+            l.Timer.AnimPlay[i] = Make<Animator>("Star" + i);
+            l.Timer.AnimPlay[i].enabled = false;
+        }
 
         l.Health = l.Player.AddComponent<Health>();
         l.Health.Olaviyat = Health.enum3.Player;
@@ -210,6 +214,7 @@ public static class Scenes
         ai.MakanFire = Spot("MakanFire", 0, 1.5f, -1, l.Enemy.transform);
         ai.Tir = Object.Instantiate(rocket.GetComponent<Rigidbody>(), Vector3.zero, Quaternion.identity);
         Host.Prefab(ai.Tir.gameObject).GetComponent<ExplosionGun>().GhodratTirHealth = 10;
+        ai.Tir.name = "TirEnemy";
 
         l.Create = Make<CreateEnemy>("CreateEnemy");
         l.Create.transform.position = new Vector3(1, 0, 20);

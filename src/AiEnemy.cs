@@ -44,7 +44,8 @@ public class AiEnemy : MonoBehaviour
 
             if (OkStartFire)
             {
-                MakanFire.transform.LookAt(Player.transform.position);
+                // Aims at the player's body, a unit above its feet.
+                MakanFire.transform.LookAt(Player.transform.position + Vector3.up);
                 Rigidbody clone = Instantiate(Tir, MakanFire.transform.position, MakanFire.transform.rotation);
                 clone.GetComponent<ExplosionGun>().Olaviyat = ExplosionGun.enums3.Player;
                 clone.AddForceAtPosition(MakanFire.transform.forward * GhodratPartab * Time.fixedDeltaTime, MakanFire.transform.position);

@@ -31,11 +31,18 @@ public abstract class GameTest
         return log.ToString();
     }
 
+    // What the menu saves for level 1: its number and the guns chosen for it.
+    protected static void ChooseLevel(params string[] guns)
+    {
+        PlayerPrefs.SetInt("NumberLevel", 1);
+        PlayerPrefs.SetInt("NumberGun", guns.Length);
+        foreach (string gun in guns) PlayerPrefs.SetString("Select" + gun, "SelectToGame");
+    }
+
     // A level whose player has been shown (as FadeMap does) and has walked in to its first cover spot.
     protected static Scenes.Level StartLevel(params string[] guns)
     {
-        PlayerPrefs.SetInt("NumberGun", guns.Length);
-        foreach (string gun in guns) PlayerPrefs.SetString("Select" + gun, "SelectToGame");
+        ChooseLevel(guns);
         var level = Scenes.BuildLevel();
         level.Intro.OkStart = false;
         level.Player.SetActive(true);
