@@ -6,8 +6,6 @@ public class CreateEnemy : MonoBehaviour
 
     public GameObject[] MakanEnemy;
 
-    public int NumberEnemy;
-
     public int NumberCreateEnemy;
 
     public int NumberLevel;
@@ -43,9 +41,9 @@ public class CreateEnemy : MonoBehaviour
 
         if (NumberCreateEnemy > 0)
         {
-            GameObject clone = Instantiate(Enemy[NumberEnemy % Enemy.Length], transform.position, transform.rotation);
-            clone.GetComponent<AiEnemy>().Target = MakanEnemy[NumberEnemy];
-            NumberEnemy++;
+            int numberEnemy = MakanEnemy.Length - NumberCreateEnemy;
+            GameObject clone = Instantiate(Enemy[numberEnemy % Enemy.Length], transform.position, transform.rotation);
+            clone.GetComponent<AiEnemy>().Target = MakanEnemy[numberEnemy];
             NumberCreateEnemy--;
         }
         else

@@ -23,7 +23,7 @@ namespace UnityEngine
             FrameCount++;
             Now += deltaTime;
             foreach (var mb in Behaviours().Where(mb => !mb.started).ToList())
-                if (Runs(mb) && !mb.started)
+                if (Runs(mb))
                 {
                     mb.started = true;
                     mb.Call("Start", new object[0]);

@@ -12,7 +12,7 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         static Dictionary<string, object> values;
-        static string File { get { return Environment.GetEnvironmentVariable("UNITY_PLAYERPREFS"); } }
+        static string SaveFile { get { return Environment.GetEnvironmentVariable("UNITY_PLAYERPREFS"); } }
 
         // Each value is kept in the file with its kind: "i" int, "f" float, "s" string.
         static Dictionary<string, object> Values
@@ -21,8 +21,8 @@ namespace UnityEngine
             {
                 if (values != null) return values;
                 values = new Dictionary<string, object>();
-                if (!string.IsNullOrEmpty(File) && System.IO.File.Exists(File))
-                    foreach (var e in JsonSerializer.Deserialize<Dictionary<string, string[]>>(System.IO.File.ReadAllText(File)))
+                if (!string.IsNullOrEmpty(SaveFile) && File.Exists(SaveFile))
+                    foreach (var e in JsonSerializer.Deserialize<Dictionary<string, string[]>>(File.ReadAllText(SaveFile)))
                         values[e.Key] = e.Value[0] == "i" ? int.Parse(e.Value[1], CultureInfo.InvariantCulture)
                             : e.Value[0] == "f" ? float.Parse(e.Value[1], CultureInfo.InvariantCulture) : (object)e.Value[1];
                 return values;
@@ -32,10 +32,10 @@ namespace UnityEngine
         static void Set(string key, object value)
         {
             Values[key] = value;
-            if (string.IsNullOrEmpty(File)) return;
+            if (string.IsNullOrEmpty(SaveFile)) return;
             var saved = Values.ToDictionary(e => e.Key, e => new[] { e.Value is int ? "i" : e.Value is float ? "f" : "s",
                 Convert.ToString(e.Value, CultureInfo.InvariantCulture) });
-            System.IO.File.WriteAllText(File, JsonSerializer.Serialize(saved));
+            File.WriteAllText(SaveFile, JsonSerializer.Serialize(saved));
         }
 
         static T Get<T>(string key, T unset) { return Values.TryGetValue(key, out object v) && v is T t ? t : unset; }
@@ -50,7 +50,7 @@ namespace UnityEngine
         public static void DeleteAll()
         {
             Values.Clear();
-            if (!string.IsNullOrEmpty(File)) System.IO.File.Delete(File);
+            if (!string.IsNullOrEmpty(SaveFile)) File.Delete(SaveFile);
         }
     }
 }
