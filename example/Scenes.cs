@@ -203,7 +203,7 @@ public static class Scenes
         l.Timer.HealthPlayer = l.Health;
         l.Player.SetActive(false);
 
-        l.Enemy = Host.Prefab(Spot("Enemy", 0, 0, 0));
+        l.Enemy = Spot("Enemy", 0, 0, 0);
         Box(l.Enemy, "EnemyCharacter", 1, 1);
         Box(Spot("Head", 0, 2.3f, 0, l.Enemy.transform), "Head", 0, 0.5f).size = new Vector3(0.5f, 0.5f, 0.5f);
         l.Enemy.AddComponent<NavMeshAgent>().speed = 10;
@@ -212,6 +212,7 @@ public static class Scenes
         enemyHealth.AnimCharacter = l.Enemy.AddComponent<Animator>();
         var ai = l.Enemy.AddComponent<AiEnemy>();
         ai.MakanFire = Spot("MakanFire", 0, 1.5f, -1, l.Enemy.transform);
+        Host.Prefab(l.Enemy);
         ai.Tir = Object.Instantiate(rocket.GetComponent<Rigidbody>(), Vector3.zero, Quaternion.identity);
         Host.Prefab(ai.Tir.gameObject).GetComponent<ExplosionGun>().GhodratTirHealth = 10;
         ai.Tir.name = "TirEnemy";

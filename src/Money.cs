@@ -4,7 +4,8 @@ public class Money : MonoBehaviour
 {
     public float MoneyNumber;
 
-    void Start()
+    // Registration, sign-in and other Money objects change the saved money: follow it.
+    void Update()
     {
         MoneyNumber = PlayerPrefs.GetFloat("Money");
     }
@@ -12,7 +13,7 @@ public class Money : MonoBehaviour
     // Prices arrive negative, so a purchase takes them off the saved money.
     public void StartSetMoney(float InNumberMoney)
     {
-        MoneyNumber += InNumberMoney;
+        MoneyNumber = PlayerPrefs.GetFloat("Money") + InNumberMoney;
         PlayerPrefs.SetFloat("Money", MoneyNumber);
     }
 }

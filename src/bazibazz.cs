@@ -84,6 +84,7 @@ public class bazibazz : MonoBehaviour
             CheackA.SendMessage("Start");
             PlayerPrefs.SetFloat("AudioVolume", 1);
             PlayerPrefs.SetString("Register","OkRegister");
+            PlayerPrefs.SetString("Name",NameSet.text);
             PlayerPrefs.SetFloat("Money",5000);
             AudioS.Stop();
             AudioS.Play();
@@ -152,6 +153,7 @@ public class bazibazz : MonoBehaviour
                 Info[o]=Info[o].Replace(":",string.Empty);
                 Info[o]=Info[o].Replace("\"",string.Empty);
             }
+            Gamertag.Clear();ScoreNumber.Clear();Profile.Clear();
             for(int o=1;o<Info.Length;o+=7){
                 Debug.Log(Info[o]);
                 Gamertag.Add(Info[o]);

@@ -39,6 +39,8 @@ public class OnlineTests : GameTest
         var menu = Scenes.BuildMenu();
         var online = Make<bazibazz>("Online");
         online.SetUP = new[] { Make<InputField>(), Make<InputField>() };
+        online.NameSet = Make<Text>();
+        online.NameSet.text = user;
         online.AudioS = menu.Music;
         online.CheackA = menu.Volume.gameObject;
         online.ch = menu.Register;
@@ -58,6 +60,7 @@ public class OnlineTests : GameTest
         var (online, menu) = SignIn("sara", "secret");
         Assert.Matches("^[0-9a-f]{32}$", PlayerPrefs.GetString("BaziBaaz_token"));
         Assert.Equal("OkRegister", PlayerPrefs.GetString("Register"));
+        Assert.Equal("sara", PlayerPrefs.GetString("Name"));
         Assert.Equal(5000, PlayerPrefs.GetFloat("Money"));
         Assert.Equal("OkStart", PlayerPrefs.GetString("Amozesh"));
         Assert.True(menu.Music.isPlaying);
@@ -105,12 +108,21 @@ public class OnlineTests : GameTest
         Assert.Equal(32, board.SetUI[0].Setr.sprite.texture.width);
         Assert.Equal(24, board.SetUI[1].Setr.sprite.texture.width);
         Assert.False(board.SetUI[2].gameObject.activeSelf);
+
+        // Loaded again on the same screen after a new best score.
+        var (kamran, _) = SignIn("kamran", "pw");
+        kamran.SetScore(200);
+        kamran.SendMessage("SubmitLeaderBoardScore");
+        Run(10);
+        board.StartCoroutine("GetLeaderBoard");
+        Run(10);
+        Assert.Equal(new[] { "kamran", "200", "sara", "80", "ali", "50" }, new[] { board.SetUI[0].TextScore[0].text, board.SetUI[0].TextScore[1].text,
+            board.SetUI[1].TextScore[0].text, board.SetUI[1].TextScore[1].text, board.SetUI[2].TextScore[0].text, board.SetUI[2].TextScore[1].text });
     }
 
     [Fact]
     public void UpdateScoreSetsTheFirstScoreThenAddsToIt()
     {
-        PlayerPrefs.SetString("Name", "Sara");
         var (online, _) = SignIn("sara", "secret");
         var update = Make<UpdateScore>();
         update.URLI = Address + "/score/set";
@@ -119,14 +131,14 @@ public class OnlineTests : GameTest
 
         update.SendMessage("UpdateScoreManager", 10);
         Run(10);
-        Assert.Equal("OkSet", PlayerPrefs.GetString("SetScoreSara"));
-        Assert.Equal("Sara&10&", new WWW(Address + "/score/list").text);
+        Assert.Equal("OkSet", PlayerPrefs.GetString("SetScoresara"));
+        Assert.Equal("sara&10&", new WWW(Address + "/score/list").text);
         Assert.Equal(10, online.Score);
 
         update.SendMessage("UpdateScoreManager", 5);
         Run(10);
         Assert.Equal(15, PlayerPrefs.GetFloat("Score"));
-        Assert.Equal("Sara&15&", new WWW(Address + "/score/list").text);
+        Assert.Equal("sara&15&", new WWW(Address + "/score/list").text);
         Assert.Equal(15, online.Score);
         Assert.Contains("\"score\":15,", new WWW(Address + "/leaderboard/get/top/10/YOUR_LEADERBOARD_ID/overall").text);
     }

@@ -58,15 +58,22 @@ public class ShopTests : GameTest
         return screen;
     }
 
+    // Registration saves 5000 after the Money objects of the screen have started; two of them share it.
     [Fact]
-    public void MoneyLoadsTheSavedAmountAndTakesPayments()
+    public void MoneyFollowsTheSavedAmountAndTakesPayments()
     {
         var money = MakeMoney(700);
+        var other = Make<Money>("OtherMoney");
         Run(1);
         Assert.Equal(700, money.MoneyNumber);
-        money.StartSetMoney(-200);
-        Assert.Equal(500, money.MoneyNumber);
-        Assert.Equal(500, PlayerPrefs.GetFloat("Money"));
+        Scenes.BuildMenu().Register.RegisterSet();
+        Run(1);
+        Assert.Equal(5000, money.MoneyNumber);
+        money.StartSetMoney(-1500);
+        other.StartSetMoney(-200);
+        Assert.Equal(3300, PlayerPrefs.GetFloat("Money"));
+        Run(1);
+        Assert.Equal(3300, money.MoneyNumber);
     }
 
     [Fact]

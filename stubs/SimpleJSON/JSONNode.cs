@@ -191,7 +191,6 @@ namespace SimpleJSON
 
         public JSONString(string aData) { m_Data = aData; }
         public override JSONNodeType Tag { get { return JSONNodeType.String; } }
-        public override string Value { get { return m_Data; } set { m_Data = value; } }
 
         internal override void WriteToStringBuilder(StringBuilder aSB, int aIndent, int aIndentInc, JSONTextMode aMode)
         {

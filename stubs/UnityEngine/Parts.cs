@@ -28,13 +28,10 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool isPlaying { get; private set; }
-        // What the source played, for the host to read.
-        public List<AudioClip> Played { get; private set; } = new List<AudioClip>();
-        internal override void OnCopy() { Played = new List<AudioClip>(); }
 
-        public void Play() { isPlaying = true; Played.Add(clip); }
+        public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip clip) { Played.Add(clip); }
+        public void PlayOneShot(AudioClip clip) { }
     }
 
     public class Camera : Behaviour

@@ -1,9 +1,8 @@
 // Stand-in for the Unity engine (not Unity's code): web requests, made for real with HttpClient.
-// The setting UNITY_WWW_MAP ("https://fixed.address=http://127.0.0.1:port", several joined by ';')
+// The setting UNITY_WWW_MAP ("https://fixed.address=http://127.0.0.1:port")
 // sends requests for a fixed address to a stand-in server on this machine.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Net.Http;
 using System.Text;
 
@@ -37,9 +36,9 @@ namespace UnityEngine
         // A POST when there is data, a GET otherwise; done when the constructor returns.
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
-            foreach (var pair in (Environment.GetEnvironmentVariable("UNITY_WWW_MAP") ?? "").Split(';').Select(p => p.Split('=')))
-                if (pair.Length == 2 && url.StartsWith(pair[0]))
-                    url = pair[1] + url.Substring(pair[0].Length);
+            string[] pair = (Environment.GetEnvironmentVariable("UNITY_WWW_MAP") ?? "").Split('=');
+            if (pair.Length == 2 && url.StartsWith(pair[0]))
+                url = pair[1] + url.Substring(pair[0].Length);
             var request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
             if (postData != null) request.Content = new ByteArrayContent(postData);
             foreach (var h in headers ?? new Dictionary<string, string>())
