@@ -688,7 +688,7 @@ public class Gun : MonoBehaviour
         ZoomUI.gameObject.SetActive(false);
         NumberGun++;
         // The slot wraps around. With three guns the order is 0, 1, 2, 0.
-        if (NumberGun > GunObject.Length - 1)
+        if (NumberGun > NumberGunSet - 1)
         {
             NumberGun = 0;
         }

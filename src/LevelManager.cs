@@ -79,7 +79,7 @@ public class LevelManager : MonoBehaviour
             UILevel[a].color = Color.gray;
         }
 
-        for (int a = NumberLevel; a < PlayerPrefs.GetInt("Level" + NumberLevel); a++)
+        for (int a = NumberLevel; a < PlayerPrefs.GetInt("Level" + NumberLevelToSet); a++)
         {
             UILevel[a].color = Color.green;
         }

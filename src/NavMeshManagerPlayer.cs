@@ -107,6 +107,7 @@ public class NavMeshManagerPlayer : MonoBehaviour
             print(Pos.Length);
 
             PlayerAI.ResetPath();
+            PlayerAI.isStopped = false;
         }
     }
 

@@ -12,9 +12,9 @@ public class PosUI : MonoBehaviour
 
     void Update()
     {
-        GetComponent<RectTransform>().anchoredPosition = new Vector2(PosUISet, -5.5f);
-
         PosUISet = Mathf.Clamp(PosUISet, -6530, 0);
+
+        GetComponent<RectTransform>().anchoredPosition = new Vector2(PosUISet, -5.5f);
     }
 
 }

@@ -82,17 +82,6 @@ public class ShowByOrUpgradeUI : MonoBehaviour {
         Set = false;
     }
     void Start () {
-        // When Set was turned on through OnSet before Start runs, the screen opens on the Ak47
-        // with its panel 0 shown. The flag is then cleared so this happens once.
-        if (Set) {
-            // The gun must be chosen before CheachUI, because LoadInfoGun reads its keys using
-            // GunSelect.
-            SetSelectGun("Ak47");
-            // This runs before the loop below assigns the button sprites, so the ownership check
-            // in CheachUI sees whatever sprites the buttons already had.
-            CheachUI(0);
-            Set = false;
-        }
         for (int i = 0; i < UIGun.Length; i++)
         {
             // A gun counts as owned when its PlayerPrefs string, keyed by the Image's GameObject
@@ -106,6 +95,17 @@ public class ShowByOrUpgradeUI : MonoBehaviour {
             else {
                 ButtonUpgrade[i].sprite = SpritesManage[1];
             }
+        }
+        // When Set was turned on through OnSet before Start runs, the screen opens on the Ak47
+        // with its panel 0 shown. The flag is then cleared so this happens once.
+        if (Set) {
+            // The gun must be chosen before CheachUI, because LoadInfoGun reads its keys using
+            // GunSelect.
+            SetSelectGun("Ak47");
+            // This runs after the loop above assigns the button sprites, so the ownership check
+            // in CheachUI sees the saved purchases.
+            CheachUI(0);
+            Set = false;
         }
 	}
 
@@ -198,14 +198,14 @@ public class ShowByOrUpgradeUI : MonoBehaviour {
         // OkUpgrade keeps its earlier value and the bars are not refreshed.
         if (ButtonUpgrade[NumberUI].sprite.name == "atlas8_1")
         {
-            OkUpgrade = false;
+            OkUpgrade = true;
             LoadInfoGun();
         }
 
         if (ButtonUpgrade[NumberUI].sprite.name == "atlas8_2")
         {
             LoadInfoGun();
-            OkUpgrade = true;
+            OkUpgrade = false;
         }
     }
 

@@ -28,6 +28,7 @@ public class TextTypingManage : MonoBehaviour {
 				if(TargetFinish){
 					TargetFinish.SendMessage(VoidName);
 				}
+				OkStart=false;
 			}
 			else{
 			NumberText++;

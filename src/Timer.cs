@@ -53,7 +53,7 @@ public class Timer : MonoBehaviour
                 {
                     NumberScore -= 3;
                 }
-                if (SetNumbeEnemy.NumberCreateEnemy > 3)
+                if (SetNumbeEnemy.NumberCreateEnemy >= 3)
                 {
                     NumberScore -= 4;
                 }

@@ -29,7 +29,7 @@ public class UpdateScore : MonoBehaviour {
 			//=====================================//
 			SetScore.SendMessage ("SetScore", int.Parse (PlayerPrefs.GetFloat ("Score").ToString ()));
 			SetScore.SendMessage ("SubmitLeaderBoardScore");
-			StartCoroutine (SetScoreManager (NumberScore));
+			StartCoroutine (SetScoreManager (PlayerPrefs.GetFloat ("Score")));
 		}
 }
 

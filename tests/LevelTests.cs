@@ -28,10 +28,11 @@ public class LevelTests : GameTest
     [Fact]
     public void LevelMapGreysLockedLevelsAndShowsStars()
     {
-        PlayerPrefs.SetInt("Level1", 1);
+        PlayerPrefs.SetInt("Level2", 1);
         int[] stars = { 3, 4, 0, 1, 2 };
         for (int i = 0; i < 5; i++) PlayerPrefs.SetInt((i + 1) + "Emtiyaz", stars[i]);
         var map = LevelMap(5);
+        map.NumberLevelToSet = 2;
         Run(1);
         Assert.Equal(Color.white, map.UILevel[1].color);
         Assert.Equal(Color.gray, map.UILevel[2].color);
@@ -43,7 +44,7 @@ public class LevelTests : GameTest
         Assert.Same(map.SetUIStar, Stars(map, 4)[1].sprite);
         Assert.Null(Stars(map, 4)[2].sprite);
 
-        PlayerPrefs.SetInt("Level1", 3);
+        PlayerPrefs.SetInt("Level2", 3);
         map.LoadLevelManager();
         Assert.Equal(Color.green, map.UILevel[2].color);
         Assert.Equal(Color.gray, map.UILevel[3].color);
@@ -101,6 +102,7 @@ public class LevelTests : GameTest
     {
         ChooseLevel("Ak47");
         var level = Scenes.BuildLevel();
+        var finish = level.Fade.gameObject.AddComponent<FinishCount>();
         Run(20);
         Assert.Contains(level.Intro.TextsToShow[0].text, level.Intro.NamePosition);
         Assert.Contains(level.Intro.TextsToShow[1].text, level.Intro.TimeSet);
@@ -109,6 +111,7 @@ public class LevelTests : GameTest
         Assert.False(level.Player.activeSelf);
 
         Run(100);
+        Assert.Equal(1, finish.Calls);
         Assert.True(level.Player.activeSelf);
         Assert.True(level.Cam.enabled);
         Assert.NotNull(GameObject.FindWithTag("EnemyCharacter"));
@@ -200,6 +203,20 @@ public class LevelTests : GameTest
             gun.SwitchGun();
         }
         Assert.Same(gun.Tir[5], gun.Feshang);
+
+        // A saved count above the guns chosen leaves an empty slot, which the switch passes over.
+        Host.Clear();
+        PlayerPrefs.DeleteAll();
+        ChooseLevel("Ak47", "Pistol");
+        PlayerPrefs.SetInt("NumberGun", 3);
+        level = Scenes.BuildLevel();
+        level.Player.SetActive(true);
+        gun = level.Gun;
+        Run(1);
+        gun.SwitchGun();
+        gun.SwitchGun();
+        Assert.Equal(0, gun.NumberGun);
+        Assert.True(gun.GunObject[0].activeSelf);
     }
 
     [Theory]
@@ -498,4 +515,11 @@ public class LevelTests : GameTest
         Assert.Equal(System.Math.Max(2, stars), PlayerPrefs.GetInt("1Emtiyaz"));
         Assert.Equal(0, PlayerPrefs.GetInt("Level1"));
     }
+}
+
+// Counts the finish message that the intro sends to its fade.
+public class FinishCount : MonoBehaviour
+{
+    public int Calls;
+    void OkStartScript() { Calls++; }
 }

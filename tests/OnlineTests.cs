@@ -125,11 +125,16 @@ public class OnlineTests : GameTest
     {
         var (online, _) = SignIn("sara", "secret");
         var update = Make<UpdateScore>();
-        update.URLI = Address + "/score/set";
+        update.URLI = Address + "/none";
         update.URL = Address + "/score/update";
         update.SetScore = online;
 
-        update.SendMessage("UpdateScoreManager", 10);
+        // The score server refuses the first set: the player isn't marked and the score is kept for the next game.
+        update.SendMessage("UpdateScoreManager", 4);
+        Run(10);
+        Assert.Equal("", PlayerPrefs.GetString("SetScoresara"));
+        update.URLI = Address + "/score/set";
+        update.SendMessage("UpdateScoreManager", 6);
         Run(10);
         Assert.Equal("OkSet", PlayerPrefs.GetString("SetScoresara"));
         Assert.Equal("sara&10&", new WWW(Address + "/score/list").text);

@@ -35,7 +35,7 @@ public class ShopTests : GameTest
     static ShowByOrUpgradeUI UpgradeScreen(Money money)
     {
         var screen = Make<ShowByOrUpgradeUI>("Upgrade");
-        screen.SpritesManage = new[] { Named("atlas8_2"), Named("atlas8_1") };
+        screen.SpritesManage = new[] { Named("atlas8_1"), Named("atlas8_2") };
         screen.UIGun = new Image[6];
         screen.ButtonUpgrade = new Image[6];
         screen.UIGunOff = new GameObject[6];
@@ -141,7 +141,7 @@ public class ShopTests : GameTest
         Assert.True(screen.gameObject.activeSelf);
         Assert.False(final.TargetShowUI[1].activeSelf);
         Assert.Equal("Ak47", screen.GunSelect);
-        Assert.Equal("atlas8_2", screen.ButtonUpgrade[0].sprite.name);
+        Assert.Equal("atlas8_1", screen.ButtonUpgrade[0].sprite.name);
 
         var toUpgrade = Make<ByToUpgradeMenu>();
         toUpgrade.gameObject.AddComponent<Image>().sprite = Named("atlas8_1");
@@ -220,7 +220,6 @@ public class ShopTests : GameTest
         Assert.True(screen.UIGunOff[0].activeSelf);
         Assert.Equal("100", screen.ShowGheymat[0].text);
 
-        screen.CheachUI(0);
         screen.CheackUpgrade(0);
         screen.UpgradeGun("NGF");
         Assert.Equal(900, money.MoneyNumber);
