@@ -195,7 +195,7 @@ public static class Scenes
         }
 
         l.Health = l.Player.AddComponent<Health>();
-        l.Health.Olaviyat = Health.enum3.Player;
+        l.Health.Olaviyat = Health.Side.Player;
         l.Health.AnimCharacter = l.Anim;
         l.Health.CameraLookAt = l.Cam;
         l.Health.DamageSet = l.Camera.gameObject.AddComponent<BleedBehavior>();
@@ -208,7 +208,7 @@ public static class Scenes
         Box(Spot("Head", 0, 2.3f, 0, l.Enemy.transform), "Head", 0, 0.5f).size = new Vector3(0.5f, 0.5f, 0.5f);
         l.Enemy.AddComponent<NavMeshAgent>().speed = 10;
         var enemyHealth = l.Enemy.AddComponent<Health>();
-        enemyHealth.Olaviyat = Health.enum3.Enemy;
+        enemyHealth.Olaviyat = Health.Side.Enemy;
         enemyHealth.AnimCharacter = l.Enemy.AddComponent<Animator>();
         var ai = l.Enemy.AddComponent<AiEnemy>();
         ai.MakanFire = Spot("MakanFire", 0, 1.5f, -1, l.Enemy.transform);

@@ -47,7 +47,7 @@ public class AiEnemy : MonoBehaviour
                 // Aims at the player's body, a unit above its feet.
                 MakanFire.transform.LookAt(Player.transform.position + Vector3.up);
                 Rigidbody clone = Instantiate(Tir, MakanFire.transform.position, MakanFire.transform.rotation);
-                clone.GetComponent<ExplosionGun>().Olaviyat = ExplosionGun.enums3.Player;
+                clone.GetComponent<ExplosionGun>().Olaviyat = ExplosionGun.TargetSide.Player;
                 clone.AddForceAtPosition(MakanFire.transform.forward * GhodratPartab * Time.fixedDeltaTime, MakanFire.transform.position);
             }
             else

@@ -6,8 +6,8 @@ using UnityEngine.UI;
 public class  ExplosionGun : MonoBehaviour {
 
 	public  GameObject Explosion; 
-	public  enums3 Olaviyat;
-	public enum enums3 {Player,Enemy};
+	public  TargetSide Olaviyat;
+	public enum TargetSide {Player,Enemy};
 	public  float GhodratTirHealth;
 	public string SetGunName;
 
@@ -21,7 +21,7 @@ public class  ExplosionGun : MonoBehaviour {
 	}
 	void OnTriggerEnter (Collider other)
 	{ 
-		if((Olaviyat == enums3.Enemy)&&(other.GetComponent<Collider>().tag == "EnemyCharacter"))
+		if((Olaviyat == TargetSide.Enemy)&&(other.GetComponent<Collider>().tag == "EnemyCharacter"))
 		{ 
 			other.GetComponent<Collider>().SendMessage("HealthManage",GhodratTirHealth);
 			Instantiate(Explosion, gameObject.transform.position, Quaternion.identity);
@@ -29,7 +29,7 @@ public class  ExplosionGun : MonoBehaviour {
 		}
 		// Olaviyat selects which side this shot can hurt: Enemy hits only "EnemyCharacter", Player
 		// hits only "Player".
-		if((Olaviyat == enums3.Player)&&(other.GetComponent<Collider>().tag == "Player"))
+		if((Olaviyat == TargetSide.Player)&&(other.GetComponent<Collider>().tag == "Player"))
 		{ 
 			// Counter bumps only for RPG shots that reach the player.
 			if(SetGunName == "RPG") 

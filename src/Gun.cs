@@ -12,8 +12,8 @@ public class Gun : MonoBehaviour
     /// Weapons are identified by comparing these names with GameObject names, so a gun object must
     /// be named exactly Ak47, Uzi, G3, Sniper, Rpg or Pistol to be recognised.
     /// </summary>
-    public enum enum2 { Ak47,Uzi,G3, Sniper,Rpg,Pistol, Null };
-    public enum2 Olaviyat;
+    public enum GunType { Ak47,Uzi,G3, Sniper,Rpg,Pistol, Null };
+    public GunType Olaviyat;
     public bool OkFire;
     public Rigidbody Feshang;//spawn barrel 
 
@@ -97,29 +97,29 @@ public class Gun : MonoBehaviour
         }
         // The first selected gun sets the starting weapon type. If its name matches none of these,
         // Olaviyat keeps its Inspector value until SwitchGun runs.
-        if (GunObject[0].name == enum2.Ak47.ToString())
+        if (GunObject[0].name == GunType.Ak47.ToString())
         {
-            Olaviyat = enum2.Ak47;
+            Olaviyat = GunType.Ak47;
         }
-        if (GunObject[0].name == enum2.Uzi.ToString())
+        if (GunObject[0].name == GunType.Uzi.ToString())
         {
-            Olaviyat = enum2.Uzi;
+            Olaviyat = GunType.Uzi;
         }
-        if (GunObject[0].name == enum2.Sniper.ToString())
+        if (GunObject[0].name == GunType.Sniper.ToString())
         {
-            Olaviyat = enum2.Sniper;
+            Olaviyat = GunType.Sniper;
         }
-        if (GunObject[0].name == enum2.G3.ToString())
+        if (GunObject[0].name == GunType.G3.ToString())
         {
-            Olaviyat = enum2.G3;
+            Olaviyat = GunType.G3;
         }
-        if (GunObject[0].name == enum2.Rpg.ToString())
+        if (GunObject[0].name == GunType.Rpg.ToString())
         {
-            Olaviyat = enum2.Rpg;
+            Olaviyat = GunType.Rpg;
         }
-        if (GunObject[0].name == enum2.Pistol.ToString())
+        if (GunObject[0].name == GunType.Pistol.ToString())
         {
-            Olaviyat = enum2.Pistol;
+            Olaviyat = GunType.Pistol;
         }
         // Starts at -1 so the increment in SwitchGun lands on slot 0 for the first gun.
         NumberGun = -1;
@@ -132,7 +132,7 @@ public class Gun : MonoBehaviour
         // Each weapon branch below repeats the same steps: ramp the camera speed, play throttled
         // audio, fire on the timer, handle the hit, spend a round, and then reload or stop when
         // the magazine is empty.
-        if (Olaviyat == enum2.Ak47)
+        if (Olaviyat == GunType.Ak47)
         {
             if (OkFire == true)
             {
@@ -241,7 +241,7 @@ public class Gun : MonoBehaviour
                 MakanCam[0].transform.position = MakanCam[2].transform.position;
             }
         }
-        if (Olaviyat == enum2.Uzi)
+        if (Olaviyat == GunType.Uzi)
         {
             if (OkFire == true)
             {
@@ -330,7 +330,7 @@ public class Gun : MonoBehaviour
                 MakanCam[0].transform.position = MakanCam[2].transform.position;
             }
         }
-        if (Olaviyat == enum2.G3)
+        if (Olaviyat == GunType.G3)
         {
             if (OkFire == true)
             {
@@ -419,7 +419,7 @@ public class Gun : MonoBehaviour
                 MakanCam[0].transform.position = MakanCam[2].transform.position;
             }
         }
-        if (Olaviyat == enum2.Sniper)
+        if (Olaviyat == GunType.Sniper)
         {
             if (OkFire == true)
             {
@@ -507,7 +507,7 @@ public class Gun : MonoBehaviour
                 MakanCam[0].transform.position = MakanCam[2].transform.position;
             }
         }
-        if (Olaviyat == enum2.Pistol)
+        if (Olaviyat == GunType.Pistol)
         {
             if (OkFire == true)
             {
@@ -593,7 +593,7 @@ public class Gun : MonoBehaviour
                 MakanCam[0].transform.position = MakanCam[2].transform.position;
             }
         }
-        if (Olaviyat == enum2.Rpg)
+        if (Olaviyat == GunType.Rpg)
         {
             if (OkFire == true)
             {
@@ -635,7 +635,7 @@ public class Gun : MonoBehaviour
                         MakanFire.transform.LookAt(PosRay);
                         Rigidbody clone = Instantiate(Feshang, MakanFire.transform.position, MakanFire.transform.rotation);
                         // The rocket is tagged so that its explosion treats targets as enemies.
-                        clone.GetComponent<ExplosionGun>().Olaviyat = ExplosionGun.enums3.Enemy;
+                        clone.GetComponent<ExplosionGun>().Olaviyat = ExplosionGun.TargetSide.Enemy;
                         // The force is scaled by the fixed timestep. With Unity's default of 0.02
                         // s this is 3000 along the muzzle's forward axis.
                         clone.AddForceAtPosition(MakanFire.transform.forward * 150000 * Time.fixedDeltaTime, MakanFire.transform.position);
@@ -704,7 +704,7 @@ public class Gun : MonoBehaviour
         // Per weapon this sets the magazine size used by AnimReloadGun, the muzzle, the projectile
         // and the fire interval. It also sets arm layer weights: layer 1 for rifles, Sniper and
         // Rpg, and layer 2 for Uzi and Pistol.
-        if (GunObject[NumberGun].name == enum2.Ak47.ToString())
+        if (GunObject[NumberGun].name == GunType.Ak47.ToString())
         {
             NumberTirToReload = 30;
             MakanFire = MakanFires[0];
@@ -712,11 +712,11 @@ public class Gun : MonoBehaviour
             Feshang = Tir[0];
             AnimPlayer.SetLayerWeight(1, 1);
             AnimPlayer.SetLayerWeight(2, 0);
-            Olaviyat = enum2.Ak47;
+            Olaviyat = GunType.Ak47;
             // An interval of 0.05 s allows up to 20 shots a second, limited by the frame rate.
             EndTimer = 0.05f;
         }
-        if (GunObject[NumberGun].name == enum2.Uzi.ToString())
+        if (GunObject[NumberGun].name == GunType.Uzi.ToString())
         {
             NumberTirToReload = 60;
             MakanFire = MakanFires[2];
@@ -724,10 +724,10 @@ public class Gun : MonoBehaviour
             Feshang =  Tir[1];
             AnimPlayer.SetLayerWeight(1, 0);
             AnimPlayer.SetLayerWeight(2, 1);
-            Olaviyat = enum2.Uzi;
+            Olaviyat = GunType.Uzi;
             EndTimer = 0.08f;
         }
-        if (GunObject[NumberGun].name == enum2.G3.ToString())
+        if (GunObject[NumberGun].name == GunType.G3.ToString())
         {
             NumberTirToReload = 40;
             MakanFire = MakanFires[3];
@@ -735,10 +735,10 @@ public class Gun : MonoBehaviour
             Feshang = Tir[2];
             AnimPlayer.SetLayerWeight(1, 1);
             AnimPlayer.SetLayerWeight(2, 0);
-            Olaviyat = enum2.G3;
+            Olaviyat = GunType.G3;
             EndTimer = 0.1f;
         }
-        if (GunObject[NumberGun].name == enum2.Sniper.ToString())
+        if (GunObject[NumberGun].name == GunType.Sniper.ToString())
         {
             NumberTirToReload = 1;
             MakanFire = MakanFires[0];
@@ -760,10 +760,10 @@ public class Gun : MonoBehaviour
             Feshang =  Tir[3];
             AnimPlayer.SetLayerWeight(1, 1);
             AnimPlayer.SetLayerWeight(2, 0);
-            Olaviyat = enum2.Sniper;
+            Olaviyat = GunType.Sniper;
             EndTimer = 0.05f;
         }
-        if (GunObject[NumberGun].name == enum2.Pistol.ToString())
+        if (GunObject[NumberGun].name == GunType.Pistol.ToString())
         {
             NumberTirToReload = 12;
             MakanFire = MakanFires[1];
@@ -771,10 +771,10 @@ public class Gun : MonoBehaviour
             Feshang = Tir[4];
             AnimPlayer.SetLayerWeight(1, 0);
             AnimPlayer.SetLayerWeight(2, 1);
-            Olaviyat = enum2.Pistol;
+            Olaviyat = GunType.Pistol;
             EndTimer = 0.2f;
         }
-        if (GunObject[NumberGun].name == enum2.Rpg.ToString())
+        if (GunObject[NumberGun].name == GunType.Rpg.ToString())
         {
             NumberTirToReload = 1;
             MakanFire = MakanFires[0];
@@ -782,12 +782,12 @@ public class Gun : MonoBehaviour
             Feshang = Tir[5];
             AnimPlayer.SetLayerWeight(1, 1);
             AnimPlayer.SetLayerWeight(2, 0);
-            Olaviyat = enum2.Rpg;
+            Olaviyat = GunType.Rpg;
             EndTimer = 0.05f;
         }
         // This second pass sets the camera look-at target for the chosen weapon and zoom state.
         // Indices 0, 1, 4, 5 and 6 of MakanLookAtCharacter must exist.
-        if (Olaviyat == enum2.Sniper)
+        if (Olaviyat == GunType.Sniper)
         {
             if (OkZoom == true)
             {
@@ -800,7 +800,7 @@ public class Gun : MonoBehaviour
                 CameraLookAt.MakanLookAt = MakanLookAtCharacter[0];
             }
         }
-        if (Olaviyat == enum2.Uzi)
+        if (Olaviyat == GunType.Uzi)
         {
             if (OkZoom == true)
             {
@@ -811,7 +811,7 @@ public class Gun : MonoBehaviour
                 CameraLookAt.MakanLookAt = MakanLookAtCharacter[6];
             }
         }
-        if (Olaviyat == enum2.Ak47)
+        if (Olaviyat == GunType.Ak47)
         {
             if (OkZoom == true)
             {
@@ -823,7 +823,7 @@ public class Gun : MonoBehaviour
                 CameraLookAt.MakanLookAt = MakanLookAtCharacter[0];
             }
         }
-        if (Olaviyat == enum2.G3)
+        if (Olaviyat == GunType.G3)
         {
             if (OkZoom == true)
             {
@@ -835,7 +835,7 @@ public class Gun : MonoBehaviour
                 CameraLookAt.MakanLookAt = MakanLookAtCharacter[0];
             }
         }
-        if (Olaviyat == enum2.Pistol)
+        if (Olaviyat == GunType.Pistol)
         {
             if (OkZoom == true)
             {
@@ -846,7 +846,7 @@ public class Gun : MonoBehaviour
                 CameraLookAt.MakanLookAt = MakanLookAtCharacter[0];
             }
         }
-        if (Olaviyat == enum2.Rpg)
+        if (Olaviyat == GunType.Rpg)
         {
             if (OkZoom == true)
             {
@@ -897,7 +897,7 @@ public class Gun : MonoBehaviour
             // 30.
             CamFOV.fieldOfView = 60f;
             OkZoom = !OkZoom;
-            if (Olaviyat == enum2.Sniper)
+            if (Olaviyat == GunType.Sniper)
             {
                 if (OkZoom == true)
                 {
@@ -912,7 +912,7 @@ public class Gun : MonoBehaviour
                     CameraLookAt.MakanLookAt = MakanLookAtCharacter[0];
                 }
             }
-            if (Olaviyat == enum2.Uzi)
+            if (Olaviyat == GunType.Uzi)
             {
                 if (OkZoom == true)
                 {
@@ -923,7 +923,7 @@ public class Gun : MonoBehaviour
                     CameraLookAt.MakanLookAt = MakanLookAtCharacter[6];
                 }
             }
-            if (Olaviyat == enum2.Ak47)
+            if (Olaviyat == GunType.Ak47)
             {
                 if (OkZoom == true)
                 {
@@ -935,7 +935,7 @@ public class Gun : MonoBehaviour
                     CameraLookAt.MakanLookAt = MakanLookAtCharacter[0];
                 }
             }
-            if (Olaviyat == enum2.G3)
+            if (Olaviyat == GunType.G3)
             {
                 if (OkZoom == true)
                 {
@@ -947,7 +947,7 @@ public class Gun : MonoBehaviour
                     CameraLookAt.MakanLookAt = MakanLookAtCharacter[0];
                 }
             }
-            if (Olaviyat == enum2.Pistol)
+            if (Olaviyat == GunType.Pistol)
             {
                 if (OkZoom == true)
                 {
@@ -958,7 +958,7 @@ public class Gun : MonoBehaviour
                     CameraLookAt.MakanLookAt = MakanLookAtCharacter[0];
                 }
             }
-            if (Olaviyat == enum2.Rpg)
+            if (Olaviyat == GunType.Rpg)
             {
                 if (OkZoom == true)
                 {
@@ -1042,7 +1042,7 @@ public class Gun : MonoBehaviour
         // magazine becomes C; otherwise the magazine takes whatever fits.
         ParticleMuzzle[GunNumberToReload[NumberGun]].gameObject.SetActive(false);
         Player.FireSet = true;
-        if (Olaviyat == enum2.Ak47)
+        if (Olaviyat == GunType.Ak47)
         {
             CameraLookAt.Speed = 2;
             if (OkZoom == true)
@@ -1080,7 +1080,7 @@ public class Gun : MonoBehaviour
             // This re-enables the camera speed ramp in Update for the next burst of fire.
             OkStartReload = true;
         }
-        if (Olaviyat == enum2.Uzi)
+        if (Olaviyat == GunType.Uzi)
         {
             CameraLookAt.Speed = 2;
             if (OkZoom == true)
@@ -1113,7 +1113,7 @@ public class Gun : MonoBehaviour
             }
             OkStartReload = true;
         }
-        if (Olaviyat == enum2.G3)
+        if (Olaviyat == GunType.G3)
         {
             CameraLookAt.Speed = 2;
             if (OkZoom == true)
@@ -1146,7 +1146,7 @@ public class Gun : MonoBehaviour
             }
             OkStartReload = true;
         }
-        if (Olaviyat == enum2.Sniper)
+        if (Olaviyat == GunType.Sniper)
         {
             CameraLookAt.Speed = 2;
             if (OkZoom == true)
@@ -1180,7 +1180,7 @@ public class Gun : MonoBehaviour
             }
             OkStartReload = true;
         }
-        if (Olaviyat == enum2.Pistol)
+        if (Olaviyat == GunType.Pistol)
         {
             CameraLookAt.Speed = 2;
             if (OkZoom == true)
@@ -1215,7 +1215,7 @@ public class Gun : MonoBehaviour
             }
             OkStartReload = true;
         }
-        if (Olaviyat == enum2.Rpg)
+        if (Olaviyat == GunType.Rpg)
         {
             CameraLookAt.Speed = 2;
             if (OkZoom == true)

@@ -9,7 +9,7 @@ public class NavMeshManagerPlayer : MonoBehaviour
     public Animator AnimCharacter;
     public GameObject[] Pos;
     public int NumberPos;
-    public enums1 Olaviyat;
+    public MoveState Olaviyat;
     public Gun FireStart;
     public int AnimNumber;
     public bool OkStartFire;
@@ -57,13 +57,13 @@ public class NavMeshManagerPlayer : MonoBehaviour
 
                 transform.rotation = Quaternion.Lerp(transform.rotation, Target.transform.rotation, Time.deltaTime * 2);
 
-                if (Olaviyat == enums1.ChangePos && Vector3.Distance(transform.position, Target.transform.position) > 1)
+                if (Olaviyat == MoveState.ChangePos && Vector3.Distance(transform.position, Target.transform.position) > 1)
                 {
 
                     ColliderSetCover.enabled = false;
                     OkIdle = true;
 
-                    Olaviyat = enums1.Null;
+                    Olaviyat = MoveState.Null;
                     AnimNumber = 0;
                     AnimCharacter.SetInteger("Olaviyat", 0);
                     PlayerAI.isStopped = true;
@@ -78,7 +78,7 @@ public class NavMeshManagerPlayer : MonoBehaviour
         ColliderSetCover.enabled = true;
         NumberPosSet = NumberChange;
 
-        if (Olaviyat == enums1.Null)
+        if (Olaviyat == MoveState.Null)
         {
             if (Zoom.OkZoom == true)
                 Zoom.Zoom();
@@ -89,7 +89,7 @@ public class NavMeshManagerPlayer : MonoBehaviour
 
             ManageCam.Speed = 2;
 
-            Olaviyat = enums1.ChangePos;
+            Olaviyat = MoveState.ChangePos;
 
             NumberPos += NumberChange;
 
@@ -111,7 +111,7 @@ public class NavMeshManagerPlayer : MonoBehaviour
         }
     }
 
-    public enum enums1 { ChangePos, Null };
+    public enum MoveState { ChangePos, Null };
 
 
     public void ChangeCover()

@@ -19,7 +19,7 @@ public class ReloadGun
 public class Health : MonoBehaviour
 {
     public Animator AnimCharacter;
-    public enum3 Olaviyat;
+    public Side Olaviyat;
 
     public BleedBehavior DamageSet;
 
@@ -43,7 +43,7 @@ public class Health : MonoBehaviour
         HealthNumber -= InResNumberTirGhodrat;
 
         //Enemy
-        if (Olaviyat == enum3.Enemy && OkStart == true)
+        if (Olaviyat == Side.Enemy && OkStart == true)
         {
 
             GetComponent<NavMeshAgent>().isStopped = true;
@@ -76,7 +76,7 @@ public class Health : MonoBehaviour
 
 
         //Player
-        if (Olaviyat == enum3.Player)
+        if (Olaviyat == Side.Player)
         {
 
             GetComponent<Gun>().ParticleMuzzle[GetComponent<Gun>().GunNumberToReload[GetComponent<Gun>().NumberGun]].gameObject.SetActive(false);
@@ -116,7 +116,7 @@ public class Health : MonoBehaviour
 
     void Update()
     {
-        if (Olaviyat == enum3.Enemy && HealthNumber < 1)
+        if (Olaviyat == Side.Enemy && HealthNumber < 1)
         {
             if (AnimCharacter.GetInteger("Olaviyat") != 7)
             {
@@ -154,5 +154,5 @@ public class Health : MonoBehaviour
         }
     }
 
-    public enum enum3 { Player, Enemy };
+    public enum Side { Player, Enemy };
 }

@@ -304,7 +304,7 @@ public class LevelTests : GameTest
         level.Gun.Reload[4].NumberTir = 1;
         level.Nav.Fire();
         Run(1);
-        Assert.Equal(ExplosionGun.enums3.Enemy, GameObject.Find("Rocket").GetComponent<ExplosionGun>().Olaviyat);
+        Assert.Equal(ExplosionGun.TargetSide.Enemy, GameObject.Find("Rocket").GetComponent<ExplosionGun>().Olaviyat);
         Run(15);
         Assert.True(health.HealthNumber < 1);
         Assert.NotNull(GameObject.Find("Explosion"));
