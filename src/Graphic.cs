@@ -3,10 +3,10 @@ using UnityEngine;
 public class Graphic : MonoBehaviour
 {
 
-    public void ChangeQuality(string Olaviayt)
+    public void ChangeQuality(string QualityGame)
     {
         // ManageGraphic compares this exact string, so button arguments must match its spellings.
-        PlayerPrefs.SetString("QualityGame",Olaviayt);
+        PlayerPrefs.SetString("QualityGame",QualityGame);
     }
 
 

@@ -136,15 +136,15 @@ public class bazibazz : MonoBehaviour
     {
         string url="https://api.bazibaaz.com/leaderboard/get/top/10/YOUR_LEADERBOARD_ID/overall";
         yield return new WaitForSeconds(0.1f);
-        WWW Wisu=new WWW(url);
-        yield return Wisu;
-        if(!string.IsNullOrEmpty(Wisu.error)){
-            print(Wisu.error);
+        WWW LeaderBoard=new WWW(url);
+        yield return LeaderBoard;
+        if(!string.IsNullOrEmpty(LeaderBoard.error)){
+            print(LeaderBoard.error);
         }
         else{
-            Info=Wisu.text.Split(':',',');
-            var Lengt=Info.Length/7;
-            Debug.Log(Lengt);
+            Info=LeaderBoard.text.Split(':',',');
+            var NumberRows=Info.Length/7;
+            Debug.Log(NumberRows);
             for(int o=0;o<Info.Length;o++){
                 Info[o]=Info[o].Replace("{",string.Empty);
                 Info[o]=Info[o].Replace("}",string.Empty);
@@ -174,14 +174,14 @@ public class bazibazz : MonoBehaviour
 
             }
             for(int i =0;i<Info.Length/7;i++){
-                WWW Meri=new WWW(Profile[i]);
-                yield return Meri;
-                if(Meri.error!=null){
-                    Debug.Log(Meri.error);
+                WWW ProfilePicture=new WWW(Profile[i]);
+                yield return ProfilePicture;
+                if(ProfilePicture.error!=null){
+                    Debug.Log(ProfilePicture.error);
                 }
                 else{
-                    g=Meri.texture;
-                    SetUI[i].Setr.sprite=Sprite.Create(Meri.texture, new Rect(0, 0, Meri.texture.width, Meri.texture.height), new Vector2(0, 0));
+                    g=ProfilePicture.texture;
+                    SetUI[i].Setr.sprite=Sprite.Create(ProfilePicture.texture, new Rect(0, 0, ProfilePicture.texture.width, ProfilePicture.texture.height), new Vector2(0, 0));
                 }
             }
             print("Finished getting Leaderboard");
