@@ -14,10 +14,10 @@ public class LoadLevel : MonoBehaviour
     public GameObject LoadLevelMenu;
     public void LoadLevelManager(int NumberLevel)
     {
-        Debug.Log(PlayerPrefs.GetInt("Level" + NumberLevelManage.ToString()) + "/" + (NumberLevel - 1).ToString());
+        Debug.Log(PlayerPrefs.GetInt("Level" + NumberLevelManage) + "/" + (NumberLevel - 1));
         // Level N needs saved progress of at least N-1, so level 1 is always open since a missing
         // key reads as 0.
-        if (PlayerPrefs.GetInt("Level" + NumberLevelManage.ToString()) >= NumberLevel -1)
+        if (PlayerPrefs.GetInt("Level" + NumberLevelManage) >= NumberLevel -1)
         {
             PlayerPrefs.SetInt("NumberLevel", NumberLevel);
             if (GetComponent<LevelManager>())

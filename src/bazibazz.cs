@@ -30,10 +30,10 @@ public class bazibazz : MonoBehaviour
     public int Number;
     public Texture2D g;
     public void UN(){
-        username=SetUP[0].text.ToString();
+        username=SetUP[0].text;
     }
     public void PS(){
-        pass=SetUP[1].text.ToString();
+        pass=SetUP[1].text;
     }
 
     IEnumerator Authentication_request()
@@ -42,9 +42,9 @@ public class bazibazz : MonoBehaviour
         Dictionary<string, string> headers = new Dictionary<string, string>();
         headers["Content-Type"] = "application/x-www-form-urlencoded";
         WWWForm form = new WWWForm();
-        form.AddField("grant_type", grant.ToString());
-        form.AddField("UserName", username.ToString());
-        form.AddField("Password", pass.ToString());
+        form.AddField("grant_type", grant);
+        form.AddField("UserName", username);
+        form.AddField("Password", pass);
         WWW w = new WWW(url, form.data, headers);
         yield return w;
 
