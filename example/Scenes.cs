@@ -6,6 +6,9 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
+    // The guns, by the names that the game's objects and saved keys use.
+    public static readonly string[] Guns = { "Ak47", "Uzi", "G3", "Sniper", "Rpg", "Pistol" };
+
     public static T Make<T>(string name, Transform parent = null) where T : Component, new()
     {
         var go = new GameObject(name);
@@ -49,7 +52,7 @@ public static class Scenes
     public static Menu BuildMenu()
     {
         var m = new Menu { Panels = new GameObject[4] };
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < m.Panels.Length; i++)
         {
             m.Panels[i] = new GameObject("Menu" + i);
             m.Panels[i].SetActive(i == 0);
@@ -64,15 +67,14 @@ public static class Scenes
         m.Register.Menu = m.Panels;
         m.Register.enabled = false;
         m.GunSelect = Make<ShowGunSelect>("GunSelect");
-        var guns = new[] { "Ak47", "Uzi", "G3", "Sniper", "Rpg", "Pistol" };
-        m.GunSelect.UiSpriteGun = new Image[6];
-        m.GunSelect.Gun1 = new Image[6];
-        m.GunSelect.Gun2 = new Image[6];
-        for (int i = 0; i < 6; i++)
+        m.GunSelect.UiSpriteGun = new Image[Guns.Length];
+        m.GunSelect.Gun1 = new Image[Guns.Length];
+        m.GunSelect.Gun2 = new Image[Guns.Length];
+        for (int i = 0; i < Guns.Length; i++)
         {
-            m.GunSelect.UiSpriteGun[i] = Make<Image>(guns[i]);
-            m.GunSelect.Gun1[i] = Make<Image>("Gun1" + guns[i]);
-            m.GunSelect.Gun2[i] = Make<Image>("Gun2" + guns[i]);
+            m.GunSelect.UiSpriteGun[i] = Make<Image>(Guns[i]);
+            m.GunSelect.Gun1[i] = Make<Image>("Gun1" + Guns[i]);
+            m.GunSelect.Gun2[i] = Make<Image>("Gun2" + Guns[i]);
         }
         m.GunSelect.UI = new[] { new GameObject("Icon0"), new GameObject("Icon1") };
         m.GunSelect.SetUI = Make<SetUILevel>("SetUILevel");
@@ -124,7 +126,7 @@ public static class Scenes
         l.Cam = l.Camera.gameObject.AddComponent<CameraManagers>();
         l.Cam.enabled = false;
         var look = new GameObject[7];
-        for (int i = 0; i < 7; i++) look[i] = Spot("LookAt" + i, 1, 1.5f, i == 1 || i == 4 || i == 5 ? -2 : -3);
+        for (int i = 0; i < look.Length; i++) look[i] = Spot("LookAt" + i, 1, 1.5f, i == 1 || i == 4 || i == 5 ? -2 : -3);
         l.Cam.MakanLookAt = look[0];
 
         var rocket = Host.Prefab(Spot("Rocket", 0, 0, 0));
@@ -136,22 +138,21 @@ public static class Scenes
 
         l.Gun = l.Player.AddComponent<Gun>();
         var g = l.Gun;
-        string[] names = { "Ak47", "Uzi", "G3", "Sniper", "Rpg", "Pistol" };
-        g.GunBackUp = new GameObject[6];
-        g.ParticleMuzzle = new GameObject[6];
-        g.Reload = new ReloadGun[6];
-        g.AudioSet = new AudioClip[6];
-        g.Tir = new Rigidbody[6];
-        for (int i = 0; i < 6; i++)
+        g.GunBackUp = new GameObject[Guns.Length];
+        g.ParticleMuzzle = new GameObject[Guns.Length];
+        g.Reload = new ReloadGun[Guns.Length];
+        g.AudioSet = new AudioClip[Guns.Length];
+        g.Tir = new Rigidbody[Guns.Length];
+        for (int i = 0; i < Guns.Length; i++)
         {
-            g.GunBackUp[i] = Spot(names[i], 0, 1, 0, l.Player.transform);
-            g.ParticleMuzzle[i] = Spot("Muzzle" + names[i], 0, 1, 0, l.Player.transform);
+            g.GunBackUp[i] = Spot(Guns[i], 0, 1, 0, l.Player.transform);
+            g.ParticleMuzzle[i] = Spot("Muzzle" + Guns[i], 0, 1, 0, l.Player.transform);
             g.Reload[i] = new ReloadGun { NumberTir = 30, NumberKheshab = 60 };
-            g.AudioSet[i] = new AudioClip { name = names[i] };
+            g.AudioSet[i] = new AudioClip { name = Guns[i] };
             g.Tir[i] = rocket.GetComponent<Rigidbody>();
         }
         g.MakanFires = new GameObject[4];
-        for (int i = 0; i < 4; i++) g.MakanFires[i] = Spot("MakanFire" + i, 1, 1.5f, -1, l.Player.transform);
+        for (int i = 0; i < g.MakanFires.Length; i++) g.MakanFires[i] = Spot("MakanFire" + i, 1, 1.5f, -1, l.Player.transform);
         g.MakanCam = new[] { rig, Spot("CamZoom", 1, 1.5f, -2), Spot("CamNormal", 1, 1.5f, -3), Spot("CamSniper", 1, 1.5f, -1) };
         g.MakanLookAtCharacter = look;
         g.CameraLookAt = l.Cam;
@@ -188,7 +189,7 @@ public static class Scenes
         l.Timer.ShowEndGame = new GameObject("EndGame");
         l.Timer.ShowEndGame.SetActive(false);
         l.Timer.AnimPlay = new Animator[5];
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < l.Timer.AnimPlay.Length; i++)
         {
             l.Timer.AnimPlay[i] = Make<Animator>("Star" + i);
             l.Timer.AnimPlay[i].enabled = false;
@@ -247,7 +248,7 @@ public static class Scenes
 
         l.Intro = Make<TextTypingManage>("Intro");
         l.Intro.TextsToShow = new Text[3];
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < l.Intro.TextsToShow.Length; i++)
         {
             l.Intro.TextsToShow[i] = Make<Text>("IntroText" + i);
             l.Intro.TextsToShow[i].color = new Color(1, 1, 1, 0);

@@ -4,8 +4,6 @@ using Xunit;
 
 public class LevelTests : GameTest
 {
-    static readonly string[] Guns = { "Ak47", "Uzi", "G3", "Sniper", "Rpg", "Pistol" };
-
     // The level map: one image per level, each with four star images and a place on the map.
     static LevelManager LevelMap(int levels)
     {
@@ -30,7 +28,7 @@ public class LevelTests : GameTest
     {
         PlayerPrefs.SetInt("Level2", 1);
         int[] stars = { 3, 4, 0, 1, 2 };
-        for (int i = 0; i < 5; i++) PlayerPrefs.SetInt((i + 1) + "Emtiyaz", stars[i]);
+        for (int i = 0; i < stars.Length; i++) PlayerPrefs.SetInt((i + 1) + "Emtiyaz", stars[i]);
         var map = LevelMap(5);
         map.NumberLevelToSet = 2;
         Run(1);
@@ -184,17 +182,17 @@ public class LevelTests : GameTest
     [Fact]
     public void SwitchGunCyclesThroughTheLoadout()
     {
-        var level = StartLevel(Guns);
+        var level = StartLevel(Scenes.Guns);
         var gun = level.Gun;
         int[] magazine = { 30, 60, 40, 1, 1, 12 }, muzzle = { 0, 2, 3, 0, 0, 1 }, layer2 = { 0, 1, 0, 0, 0, 1 };
         float[] interval = { 0.05f, 0.08f, 0.1f, 0.05f, 0.05f, 0.2f };
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < Scenes.Guns.Length + 1; i++)
         {
-            int slot = i % 6;
+            int slot = i % Scenes.Guns.Length;
             Assert.Equal(slot, gun.NumberGun);
-            Assert.Equal(Guns[slot], gun.Olaviyat.ToString());
+            Assert.Equal(Scenes.Guns[slot], gun.Olaviyat.ToString());
             Assert.True(gun.GunObject[slot].activeSelf);
-            Assert.False(gun.GunObject[(slot + 1) % 6].activeSelf);
+            Assert.False(gun.GunObject[(slot + 1) % Scenes.Guns.Length].activeSelf);
             Assert.Equal(magazine[slot], gun.NumberTirToReload);
             Assert.Equal(interval[slot], gun.EndTimer);
             Assert.Same(gun.MakanFires[muzzle[slot]], gun.MakanFire);
@@ -366,7 +364,7 @@ public class LevelTests : GameTest
     [Fact]
     public void ReloadPicksTheAnimationAndRefillsEachGun()
     {
-        var level = StartLevel(Guns);
+        var level = StartLevel(Scenes.Guns);
         var gun = level.Gun;
         gun.Reload[0] = new ReloadGun { NumberTir = 30, NumberKheshab = 50 };
         level.Anim.SetInteger("Olaviyat", 2);
@@ -386,7 +384,7 @@ public class LevelTests : GameTest
             Assert.Equal((tir, left), (gun.Reload[0].NumberTir, gun.Reload[0].NumberKheshab));
         }
         int[] magazine = { 30, 60, 40, 1, 1, 12 };
-        for (int slot = 0; slot < 6; slot++)
+        for (int slot = 0; slot < Scenes.Guns.Length; slot++)
         {
             gun.Reload[slot] = new ReloadGun { NumberTir = 0, NumberKheshab = 100 };
             gun.ReloadGunManage();

@@ -4,8 +4,6 @@ using Xunit;
 
 public class ShopTests : GameTest
 {
-    static readonly string[] Guns = { "Ak47", "Uzi", "G3", "Sniper", "Rpg", "Pistol" };
-
     static Sprite Named(string name) { return new Sprite { name = name }; }
 
     static Money MakeMoney(float amount)
@@ -19,14 +17,14 @@ public class ShopTests : GameTest
     {
         var list = Make<ByGunOrSelect>("GunList");
         list.SpritesManage = new[] { Named("s0"), Named("owned"), Named("select"), Named("selected") };
-        list.UIGun = new Image[6];
-        list.UIsGunBy = new GameObject[6];
-        list.UIGunSelect = new GameObject[6];
-        for (int i = 0; i < 6; i++)
+        list.UIGun = new Image[Scenes.Guns.Length];
+        list.UIsGunBy = new GameObject[Scenes.Guns.Length];
+        list.UIGunSelect = new GameObject[Scenes.Guns.Length];
+        for (int i = 0; i < Scenes.Guns.Length; i++)
         {
-            list.UIGun[i] = Make<Image>(Guns[i]);
-            list.UIsGunBy[i] = Make<Image>("Buy" + Guns[i]).gameObject;
-            list.UIGunSelect[i] = Make<Image>("Select" + Guns[i]).gameObject;
+            list.UIGun[i] = Make<Image>(Scenes.Guns[i]);
+            list.UIsGunBy[i] = Make<Image>("Buy" + Scenes.Guns[i]).gameObject;
+            list.UIGunSelect[i] = Make<Image>("Select" + Scenes.Guns[i]).gameObject;
         }
         return list;
     }
@@ -36,15 +34,15 @@ public class ShopTests : GameTest
     {
         var screen = Make<ShowByOrUpgradeUI>("Upgrade");
         screen.SpritesManage = new[] { Named("atlas8_1"), Named("atlas8_2") };
-        screen.UIGun = new Image[6];
-        screen.ButtonUpgrade = new Image[6];
-        screen.UIGunOff = new GameObject[6];
-        for (int i = 0; i < 6; i++)
+        screen.UIGun = new Image[Scenes.Guns.Length];
+        screen.ButtonUpgrade = new Image[Scenes.Guns.Length];
+        screen.UIGunOff = new GameObject[Scenes.Guns.Length];
+        for (int i = 0; i < Scenes.Guns.Length; i++)
         {
-            screen.UIGun[i] = Make<Image>(Guns[i]);
+            screen.UIGun[i] = Make<Image>(Scenes.Guns[i]);
             screen.ButtonUpgrade[i] = Make<Image>();
             screen.ButtonUpgrade[i].sprite = screen.SpritesManage[1];
-            screen.UIGunOff[i] = new GameObject("Panel" + Guns[i]);
+            screen.UIGunOff[i] = new GameObject("Panel" + Scenes.Guns[i]);
         }
         screen.SetUISlider = new[] { Make<Slider>(), Make<Slider>(), Make<Slider>() };
         screen.ManageSliderUpgrade = screen.SetUISlider;
