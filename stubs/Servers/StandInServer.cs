@@ -131,13 +131,13 @@ public class StandInServer
         using (var z = new ZLibStream(packed, CompressionLevel.Optimal, true)) raw.WriteTo(z);
         var png = new MemoryStream();
         png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
-        Chunk(png, "IHDR", Be(width).Concat(Be(height)).Concat(new byte[] { 8, 2, 0, 0, 0 }).ToArray());
+        Chunk(png, "IHDR", BigEndian(width).Concat(BigEndian(height)).Concat(new byte[] { 8, 2, 0, 0, 0 }).ToArray());
         Chunk(png, "IDAT", packed.ToArray());
         Chunk(png, "IEND", new byte[0]);
         return png.ToArray();
     }
 
-    static byte[] Be(int n) { return new[] { (byte)(n >> 24), (byte)(n >> 16), (byte)(n >> 8), (byte)n }; }
+    static byte[] BigEndian(int n) { return new[] { (byte)(n >> 24), (byte)(n >> 16), (byte)(n >> 8), (byte)n }; }
 
     static void Chunk(Stream png, string type, byte[] data)
     {
@@ -148,8 +148,8 @@ public class StandInServer
             crc ^= b;
             for (int k = 0; k < 8; k++) crc = (crc >> 1) ^ (0xEDB88320 & (0 - (crc & 1)));
         }
-        png.Write(Be(data.Length), 0, 4);
+        png.Write(BigEndian(data.Length), 0, 4);
         png.Write(typed, 0, typed.Length);
-        png.Write(Be((int)~crc), 0, 4);
+        png.Write(BigEndian((int)~crc), 0, 4);
     }
 }
